@@ -1,0 +1,12 @@
+namespace Bricks.Shapes
+{
+	//Prism
+	public class Prism
+	{
+		public static double GetVolume(double baseLength,double height)
+		{
+
+			return baseLength*height;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace Bricks.Shapes
+{
+	//Pyramid
+	public class Pyramid{
+		public static double GetVolume(double baseLength, double height)
+		{
+			return baseLength*height/3;
+		}
+	}
+}
