@@ -30,7 +30,7 @@ namespace Bricks
 		public static Icon IconFromFile(string Filename, IconSize Size, int Index) 
 		{ 
 			int IconCount = ExtractIconEx(Filename, -1, null, null, 0); 
-			if (IconCount < Index ) 
+			if (IconCount <= Index ) 
 				return null; 
         
 			IntPtr[] hDummy = new IntPtr[1]; 
@@ -68,7 +68,7 @@ namespace Bricks
 				sExeFile = regExeFile.OpenSubKey("DefaultIcon").GetValue("").ToString(); 
 
 				sExArr = sExeFile.Split(','); 
-				if (sExArr[1] == null) sExArr[1] = "0"; 
+				if (sExArr.Length < 2) sExArr = new string[] { sExArr[0], "0" }; 
             
 				iLarge = new IntPtr[1]; 
 				iSmall = new IntPtr[1]; 

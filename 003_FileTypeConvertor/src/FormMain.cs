@@ -154,9 +154,9 @@ namespace FileTypeConvertor
 			Cursor = Cursors.WaitCursor;
 			listBoxTypes.Items.Clear();
 			textBoxFile.Text = FileIn;
-			// Substring(1) drops the leading dot, so "photo.JPG" gives "jpg"; a path with no
-			// extension gives an empty string and Substring(1) throws.
-			string extension = Path.GetExtension(FileIn).Substring(1).ToLower();
+			// TrimStart drops the leading dot, so "photo.JPG" gives "jpg"; a path with no
+			// extension gives an empty string, which is unsupported.
+			string extension = Path.GetExtension(FileIn).TrimStart('.').ToLower();
 			if (ArrayContain(supportedGraphicsExtensions, extension))
 			{
 				AddFileType("bmp", "bmp", extension);

@@ -39,19 +39,18 @@ namespace Bricks.Math
 
 		public static double Asec(double d)
 		{
-			return System.Math.Atan(d / System.Math.Sqrt(d * d - 1))
-				+ System.Math.Sign(d - 1) * (2 * System.Math.Atan(1));
+			return 2 * System.Math.Atan(1)
+				- System.Math.Atan(System.Math.Sign(d) / System.Math.Sqrt(d * d - 1));
 		}
 
 		public static double Acosec(double d)
 		{
-			return System.Math.Atan(d / System.Math.Sqrt(d * d - 1))
-				+ (System.Math.Sign(d) - 1) * (2 * System.Math.Atan(1));
+			return System.Math.Atan(System.Math.Sign(d) / System.Math.Sqrt(d * d - 1));
 		}     
 
 		public static double Acotan(double d)
 		{
-			return System.Math.Atan(d) + 2 * System.Math.Atan(1);
+			return 2 * System.Math.Atan(1) - System.Math.Atan(d);
 		}      
        
 		public static double Sech(double d)

@@ -216,6 +216,11 @@ namespace ExtractAll.Unpacker_
 				destinationPath = Path.Combine(Path.GetDirectoryName(destinationPath), Path.GetFileNameWithoutExtension(destinationPath));
 				Unpack(tempFilename, destinationPath);
 			}
+			else if (OverwriteExisting(destinationPath))
+			{
+				// a plain .gz: the inflated file is the extracted file
+				System.IO.File.Copy(tempFilename, destinationPath, true);
+			}
 
 			// The temp copy is deleted whether or not it was unpacked further.
 			System.IO.File.Delete(tempFilename);
