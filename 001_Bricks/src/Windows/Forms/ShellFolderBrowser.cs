@@ -1,6 +1,5 @@
 namespace Bricks.Windows.Forms
 {
-	using System;
 	using System.Windows.Forms;
 
 	/// <summary>
