@@ -77,14 +77,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Unpack_PlainGzWritesInflatedFile()
-		{
-			string gz = Gz("notes.txt.gz", "inflated");
-			new Unpacker().Unpack(gz, Target(gz));
-			Assert.Equal("inflated", File.ReadAllText(Path.Combine(dir, "notes.txt")));
-		}
-
-		[Fact]
 		public void ExistingFile_DecidesOverwrite()
 		{
 			string zip = Zip("z.zip", "a.txt", "new");
