@@ -24,7 +24,7 @@ namespace Tests
 		[Fact]
 		public void IniFile_LoadsSavesAndLoadsAgain()
 		{
-			string ini = Write("a.ini", "; comment\n\n[One]\na=1\nb=two\n\n[Two]\n; inside\nc=3\n");
+			string ini = Write("a.ini", "; comment\n\n[One]\na=1\nb=two\nurl=http://h/?x=y\n\n[Two]\n; inside\nc=3\n");
 			IniFile file = new IniFile();
 			file.Load(ini);
 			string copy = Path.Combine(dir, "b.ini");
@@ -35,7 +35,8 @@ namespace Tests
 			{
 				Assert.Equal(2, loaded.Sections.Count);
 				Assert.Equal("two", loaded.Sections["One"].Keys["b"].Value);
-				Assert.Equal(2, loaded.Sections["One"].Keys.Count);
+				Assert.Equal(3, loaded.Sections["One"].Keys.Count);
+				Assert.Equal("http://h/?x=y", loaded.Sections["One"].Keys["url"].Value);
 				Assert.Equal("Two", loaded.Sections[1].Name);
 				Assert.Equal("3", loaded.Sections["Two"].Keys[0].Value);
 			}
@@ -111,6 +112,7 @@ namespace Tests
 			Assert.Equal("R163", Soundex.ToSoundexCode("rupert"));
 			Assert.Equal("A261", Soundex.ToSoundexCode("Ashcraft"));
 			Assert.Equal("L000", Soundex.ToSoundexCode("Lee"));
+			Assert.Equal("P236", Soundex.ToSoundexCode("Pfister"));
 		}
 
 		[Fact]
@@ -226,6 +228,10 @@ namespace Tests
 				wrong = null;
 			}
 			Assert.NotEqual(text, wrong);
+
+			string accented = "na\u00efve caf\u00e9";
+			Assert.Equal(accented, Cryptography.Decrypt(Cryptography.Encrypt(accented, "p\u00e4ss"), "p\u00e4ss"));
+			Assert.NotEqual(Cryptography.Encrypt(text, "p\u00e4ss"), Cryptography.Encrypt(text, "p\u00f6ss"));
 		}
 
 		[Fact]
@@ -240,8 +246,8 @@ namespace Tests
 			Assert.Equal(Math.PI, Cone.GetVolume(1, 3), 12);
 			Assert.Equal(8, Cube.GetVolume(2), 12);
 			Assert.Equal(2 * Math.PI, Cylinder.GetVolume(1, 2), 12);
-			Assert.Equal(12, Prism.GetVolume(6, 2), 12);
-			Assert.Equal(4, Pyramid.GetVolume(6, 2), 12);
+			Assert.Equal(72, Prism.GetVolume(6, 2), 12);
+			Assert.Equal(24, Pyramid.GetVolume(6, 2), 12);
 			Assert.Equal(10, Bricks.Shapes.Rectangle.GetPerimeter(2, 3), 12);
 			Assert.Equal(6, Bricks.Shapes.Rectangle.GetArea(2, 3), 12);
 			Assert.Equal(4 * Math.PI / 3, Sphere.GetVolumeFromRadius(1), 12);

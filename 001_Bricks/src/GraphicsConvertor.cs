@@ -37,8 +37,8 @@ namespace Bricks
 			}
 
 			// open source file and save in destination format
-			Bitmap bm = new Bitmap(fileNameIn);
-			bm.Save(fileNameOut, ifFormat);
+			using (Bitmap bm = new Bitmap(fileNameIn))
+				bm.Save(fileNameOut, ifFormat);
 		}
 	}
 }

@@ -67,7 +67,7 @@ namespace Bricks.Config
 
 			while (strSectionName.Length > 0)
 			{
-				objOut.WriteLine("<section name=\""+strSectionName + "\">");
+				objOut.WriteLine("<section name=\""+XmlEncode(strSectionName) + "\">");
 
 				nSize = BufferSize/2;
 				nLength = nSize;
@@ -95,10 +95,10 @@ namespace Bricks.Config
 
 				while (strValue.Length > 0)
 				{
-					string strKeyName = XmlEncode(GetString(strValue, charEqual, 0));
+					string strKeyName = GetString(strValue, charEqual, 0);
 					string strKeyValue = XmlEncode(strValue.Substring(strKeyName.Length + 1));
 					
-					objOut.WriteLine("<setting name=\"" + strKeyName + "\" value=\"" + strKeyValue + "\"" + "/>");
+					objOut.WriteLine("<setting name=\"" + XmlEncode(strKeyName) + "\" value=\"" + strKeyValue + "\"" + "/>");
 
 					strValue = GetString(strValues, charZero, ++nCounterValues);
 

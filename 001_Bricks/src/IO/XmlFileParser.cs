@@ -23,9 +23,14 @@ namespace Bricks.IO {
 			XmlTextReader reader = new XmlTextReader(url);
 			// With no resolver, external DTDs and entities named in the file are not fetched.
 			reader.XmlResolver = null;
-			object obj = (object)serializer.Deserialize(reader);
-			reader.Close();
-			return obj;
+			try
+			{
+				return (object)serializer.Deserialize(reader);
+			}
+			finally
+			{
+				reader.Close();
+			}
 		}
 		/// <summary>
 		/// Saves an object to XML.

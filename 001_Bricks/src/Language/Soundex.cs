@@ -11,16 +11,20 @@ namespace Bricks.Language
 			StringBuilder  b           = new StringBuilder();
 			int  textLength            = textInUpper.Length;
 			b.Append( textInUpper.Substring( 0,1 ) );
+			// the code of the last letter: a vowel parts two letters of the same code, H and W do not
+			string  last               = SoundexEncode( textInUpper.Substring( 0,1 ) );
 			for( int i=1; i<textLength; i++ ) 
 			{
 				string  c  = SoundexEncode( textInUpper.Substring( i, 1 ) );;
-				if( !c.Equals( b.ToString().Substring( b.Length-1 ) ) 
+				if( !c.Equals( last ) 
 					&& !c.Equals( "A" ) && !c.Equals( "S" ) ) 
 				{
 					if (c.Equals(" "))
 						continue;
 					b.Append( c );
 				}
+				if( !c.Equals( "S" ) )
+					last = c;
 			}
 			b.Append( "0000" );
 			return  b.ToString().Substring( 0,4 );

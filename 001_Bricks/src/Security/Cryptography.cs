@@ -13,14 +13,14 @@ namespace Bricks.Security
 		public static string Encrypt(string input, string password)
 		{
 			MD5CryptoServiceProvider hashProvider = new MD5CryptoServiceProvider();
-			byte[] bytHash = hashProvider.ComputeHash(Encoding.ASCII.GetBytes(password));
+			byte[] bytHash = hashProvider.ComputeHash(Encoding.UTF8.GetBytes(password));
 			hashProvider = null;
 
 			TripleDESCryptoServiceProvider tdesProvider = new TripleDESCryptoServiceProvider();
 			tdesProvider.Key = bytHash;
 			tdesProvider.Mode = CipherMode.ECB;
 
-			byte[] bytValue = Encoding.ASCII.GetBytes(input);
+			byte[] bytValue = Encoding.UTF8.GetBytes(input);
 
 			string res = Convert.ToBase64String(tdesProvider.CreateEncryptor().TransformFinalBlock(bytValue, 0, bytValue.Length));
 			tdesProvider=null;
@@ -30,7 +30,7 @@ namespace Bricks.Security
 		public static string Decrypt(string input, string password)
 		{
 			MD5CryptoServiceProvider hashProvider = new MD5CryptoServiceProvider();
-			byte[] bytHash = hashProvider.ComputeHash(Encoding.ASCII.GetBytes(password));
+			byte[] bytHash = hashProvider.ComputeHash(Encoding.UTF8.GetBytes(password));
 			hashProvider = null;
 
 			TripleDESCryptoServiceProvider tdesProvider = new TripleDESCryptoServiceProvider();
@@ -39,7 +39,7 @@ namespace Bricks.Security
 
 
 			byte[] bytValue = Convert.FromBase64String(input);
-			string res = Encoding.ASCII.GetString(tdesProvider.CreateDecryptor().TransformFinalBlock(bytValue, 0, bytValue.Length));
+			string res = Encoding.UTF8.GetString(tdesProvider.CreateDecryptor().TransformFinalBlock(bytValue, 0, bytValue.Length));
 			tdesProvider=null;
 			return res;
 		}

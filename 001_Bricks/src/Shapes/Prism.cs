@@ -6,7 +6,7 @@ namespace Bricks.Shapes
 		public static double GetVolume(double baseLength,double height)
 		{
 
-			return baseLength*height;
+			return baseLength*baseLength*height;
 		}
 	}
 }

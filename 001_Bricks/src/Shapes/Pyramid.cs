@@ -4,7 +4,7 @@ namespace Bricks.Shapes
 	public class Pyramid{
 		public static double GetVolume(double baseLength, double height)
 		{
-			return baseLength*height/3;
+			return baseLength*baseLength*height/3;
 		}
 	}
 }

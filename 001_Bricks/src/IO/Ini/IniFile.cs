@@ -37,7 +37,7 @@ namespace Bricks.IO.Ini
 					{
 						if (section!="")
 						{
-							string[] parts=line.Split(Convert.ToChar("="));
+							string[] parts=line.Split(new char[] {Convert.ToChar("=")},2);
 							if (parts.Length==2)
 							{
 								Sections[section].Keys.Add(parts[0],parts[1]);
