@@ -17,7 +17,7 @@ namespace Tests
 		{
 			FormMain form = new FormMain();
 			form.FileIn = file;
-			Call(form, "Init");
+			Call(form, "OnActivated", EventArgs.Empty);
 			return form;
 		}
 
@@ -36,6 +36,8 @@ namespace Tests
 				Assert.Equal("bmp emf gif ico jpg tif wmf", string.Join(" ", listed));
 				Assert.Equal("gif", ((BoxItem)types.Items[2]).Name);
 				types.SelectedIndex = 2;
+				// Coming back to the window keeps the chosen type.
+				Call(form, "OnActivated", EventArgs.Empty);
 				Call(form, "buttonOK_Click", null, EventArgs.Empty);
 			}
 			using (Image gif = Image.FromFile(Path.Combine(dir, "pic.gif")))

@@ -683,7 +683,10 @@ namespace ExtractAll
 			buttonNext.Focus();
 
 			// Validate step before proceeding
-			validate_Step();
+			if (!validate_Step()) 
+			{
+				return;
+			}
 
 			// Previous step
 			wizMain.PreviousStep();

@@ -146,7 +146,7 @@ namespace FileTypeConvertor
 		}
 
 		/// <summary>
-		/// Runs on every activation, so the list is cleared first to avoid adding the same types
+		/// Runs on the first activation; the list is cleared first to avoid adding the same types
 		/// twice.
 		/// </summary>
 		private void Init()
@@ -311,6 +311,8 @@ namespace FileTypeConvertor
 
 		private void FormMain_Activated(object sender, EventArgs e)
 		{
+			// Only the first activation fills the list, so a later one keeps the chosen type.
+			Activated -= new EventHandler(FormMain_Activated);
 			Init();
 		}
 	}

@@ -60,65 +60,66 @@ namespace ExtractAll.Unpacker_
 		{
 			string path = "", filePath, buff, buff1 = "";
 
-			ZipInputStream zipInStr = new ZipInputStream(System.IO.File.OpenRead(archiveFilename));
-			ZipEntry zipEntry = zipInStr.GetNextEntry();
-			while (zipEntry != null)
+			using (ZipInputStream zipInStr = new ZipInputStream(System.IO.File.OpenRead(archiveFilename)))
 			{
-				buff = zipEntry.Name;
-				// Drops a drive prefix such as "C:\" from the entry name, so "C:\a\b.txt" becomes
-				// "a\b.txt" and is placed under the destination.
-				if (buff.Length > 2 && buff.Substring(1, 1) == ":")
-					buff1 = buff.Substring(3);
-				else
-					buff1 = buff;
-				path = Path.GetDirectoryName(buff1);
+				ZipEntry zipEntry = zipInStr.GetNextEntry();
+				while (zipEntry != null)
+				{
+					buff = zipEntry.Name;
+					// Drops a drive prefix such as "C:\" from the entry name, so "C:\a\b.txt" becomes
+					// "a\b.txt" and is placed under the destination.
+					if (buff.Length > 2 && buff.Substring(1, 1) == ":")
+						buff1 = buff.Substring(3);
+					else
+						buff1 = buff;
+					path = Path.GetDirectoryName(buff1);
 
-				filePath = Path.Combine(destinationPath, path);
-				// Entries whose folder resolves outside the destination, for example through "..",
-				// are skipped entirely.
-				if (!IsWithinDirectory(destinationPath, filePath))
-				{
-					zipEntry = zipInStr.GetNextEntry();
-					continue;
-				}
-				Directory.CreateDirectory(filePath);
-				// Do not create an entry if the archive contains an empty directory.
-				string entryFileName = Path.GetFileName(buff1);
-				// Entries naming only a directory have an empty file name; their folder is created
-				// but no file is written.
-				if (entryFileName != "")
-				{
-					string entryPath = Path.Combine(filePath, entryFileName);
-					// Overwrite or not?
-					if (IsWithinDirectory(destinationPath, entryPath) && OverwriteExisting(entryPath))
+					filePath = Path.Combine(destinationPath, path);
+					// Entries whose folder resolves outside the destination, for example through "..",
+					// are skipped entirely.
+					if (!IsWithinDirectory(destinationPath, filePath))
 					{
-						// create file
-						FileStream fileStr = System.IO.File.Create(entryPath);
-
-						//copy
-						int size = 2048;
-						byte[] data = new byte[2048];
-						while (true)
+						zipEntry = zipInStr.GetNextEntry();
+						continue;
+					}
+					Directory.CreateDirectory(filePath);
+					// Do not create an entry if the archive contains an empty directory.
+					string entryFileName = Path.GetFileName(buff1);
+					// Entries naming only a directory have an empty file name; their folder is created
+					// but no file is written.
+					if (entryFileName != "")
+					{
+						string entryPath = Path.Combine(filePath, entryFileName);
+						// Overwrite or not?
+						if (IsWithinDirectory(destinationPath, entryPath) && OverwriteExisting(entryPath))
 						{
-							// Read returns 0 at the end of the current entry, which ends the copy
-							// for that entry only.
-							size = zipInStr.Read(data, 0, data.Length);
-							if (size > 0)
+							// create file
+							using (FileStream fileStr = System.IO.File.Create(entryPath))
 							{
-								fileStr.Write(data, 0, size);
-							}
-							else
-							{
-								break;
+								//copy
+								int size = 2048;
+								byte[] data = new byte[2048];
+								while (true)
+								{
+									// Read returns 0 at the end of the current entry, which ends the copy
+									// for that entry only.
+									size = zipInStr.Read(data, 0, data.Length);
+									if (size > 0)
+									{
+										fileStr.Write(data, 0, size);
+									}
+									else
+									{
+										break;
+									}
+								}
 							}
 						}
-						fileStr.Close();
 					}
-				}
 
-				zipEntry = zipInStr.GetNextEntry();
+					zipEntry = zipInStr.GetNextEntry();
+				}
 			}
-			zipInStr.Close();
 		}
 		private void DecompressTAR(string archiveFilename, string destinationPath)
 		{
@@ -126,58 +127,59 @@ namespace ExtractAll.Unpacker_
 			string Destination;
 			string lpath = "", buff, buff1 = "";
 
-			TarInputStream tarInStr = new TarInputStream(System.IO.File.OpenRead(archiveFilename));
-			TarEntry tarEntry = tarInStr.GetNextEntry();
-			while (tarEntry != null)
+			using (TarInputStream tarInStr = new TarInputStream(System.IO.File.OpenRead(archiveFilename)))
 			{
-				buff = tarEntry.Name;
-				if (buff.Length > 2 && buff.Substring(1, 1) == ":")
-					buff1 = buff.Substring(3);
-				else
-					buff1 = buff;
-				lpath = Path.GetDirectoryName(buff1);
-
-				Path1 = Path.Combine(destinationPath, lpath);
-				if (!IsWithinDirectory(destinationPath, Path1))
+				TarEntry tarEntry = tarInStr.GetNextEntry();
+				while (tarEntry != null)
 				{
-					tarEntry = tarInStr.GetNextEntry();
-					continue;
-				}
-				Directory.CreateDirectory(Path1);
-				// Do not create an entry if the archive contains an empty directory.
-				string entryFileName = Path.GetFileName(buff1);
-				if (entryFileName != "")
-				{
-					Destination = Path.Combine(Path1, entryFileName);
+					buff = tarEntry.Name;
+					if (buff.Length > 2 && buff.Substring(1, 1) == ":")
+						buff1 = buff.Substring(3);
+					else
+						buff1 = buff;
+					lpath = Path.GetDirectoryName(buff1);
 
-					// Overwrite or not?
-					if (IsWithinDirectory(destinationPath, Destination) && OverwriteExisting(Destination))
+					Path1 = Path.Combine(destinationPath, lpath);
+					if (!IsWithinDirectory(destinationPath, Path1))
 					{
-						// create file
-						FileStream tarFile = System.IO.File.Create(Destination);
+						tarEntry = tarInStr.GetNextEntry();
+						continue;
+					}
+					Directory.CreateDirectory(Path1);
+					// Do not create an entry if the archive contains an empty directory.
+					string entryFileName = Path.GetFileName(buff1);
+					if (entryFileName != "")
+					{
+						Destination = Path.Combine(Path1, entryFileName);
 
-						//copy				
-						int size = 2048;
-						byte[] data = new byte[2048];
-						while (true)
+						// Overwrite or not?
+						if (IsWithinDirectory(destinationPath, Destination) && OverwriteExisting(Destination))
 						{
-							size = tarInStr.Read(data, 0, data.Length);
-							if (size > 0)
+							// create file
+							using (FileStream tarFile = System.IO.File.Create(Destination))
 							{
-								tarFile.Write(data, 0, size);
-							}
-							else
-							{
-								break;
+								//copy				
+								int size = 2048;
+								byte[] data = new byte[2048];
+								while (true)
+								{
+									size = tarInStr.Read(data, 0, data.Length);
+									if (size > 0)
+									{
+										tarFile.Write(data, 0, size);
+									}
+									else
+									{
+										break;
+									}
+								}
 							}
 						}
-						tarFile.Close();
 					}
-				}
 
-				tarEntry = tarInStr.GetNextEntry();
+					tarEntry = tarInStr.GetNextEntry();
+				}
 			}
-			tarInStr.Close();
 		}
 		private void DecompressGZ(string archiveFilename, string destinationPath)
 		{
@@ -186,44 +188,49 @@ namespace ExtractAll.Unpacker_
 			string originalFilename = Path.GetFileNameWithoutExtension(archiveFilename);
 			string tempFilename = Path.Combine(Path.GetTempPath(), originalFilename);
 
-			// inflate archive, save to temp path
-			Stream inStream = new GZipInputStream(System.IO.File.OpenRead(archiveFilename));
-			FileStream outStream = System.IO.File.Create(tempFilename);
-			int size = 2048;
-			byte[] data = new byte[2048];
-			while (true)
+			try
 			{
-				// Passing size as the count shrinks later reads after a short read; the loop still
-				// ends only when Read returns 0.
-				size = inStream.Read(data, 0, size);
-				if (size > 0)
+				// inflate archive, save to temp path
+				using (Stream inStream = new GZipInputStream(System.IO.File.OpenRead(archiveFilename)))
+				using (FileStream outStream = System.IO.File.Create(tempFilename))
 				{
-					outStream.Write(data, 0, size);
+					int size = 2048;
+					byte[] data = new byte[2048];
+					while (true)
+					{
+						// Passing size as the count shrinks later reads after a short read; the loop still
+						// ends only when Read returns 0.
+						size = inStream.Read(data, 0, size);
+						if (size > 0)
+						{
+							outStream.Write(data, 0, size);
+						}
+						else
+						{
+							break;
+						}
+					}
 				}
-				else
+
+				// do we need to unpack it further?
+				string extension = Path.GetExtension(tempFilename).ToLower();
+				if (extension == ".zip" || extension == ".tar")
 				{
-					break;
+					// unpack again with destination as path name
+					destinationPath = Path.Combine(Path.GetDirectoryName(destinationPath), Path.GetFileNameWithoutExtension(destinationPath));
+					Unpack(tempFilename, destinationPath);
+				}
+				else if (OverwriteExisting(destinationPath))
+				{
+					// a plain .gz: the inflated file is the extracted file
+					System.IO.File.Copy(tempFilename, destinationPath, true);
 				}
 			}
-			outStream.Close();
-			inStream.Close();
-
-			// do we need to unpack it further?
-			string extension = Path.GetExtension(tempFilename).ToLower();
-			if (extension == ".zip" || extension == ".tar")
+			finally
 			{
-				// unpack again with destination as path name
-				destinationPath = Path.Combine(Path.GetDirectoryName(destinationPath), Path.GetFileNameWithoutExtension(destinationPath));
-				Unpack(tempFilename, destinationPath);
+				// The temp copy is deleted whether or not it was unpacked further, and when reading fails.
+				System.IO.File.Delete(tempFilename);
 			}
-			else if (OverwriteExisting(destinationPath))
-			{
-				// a plain .gz: the inflated file is the extracted file
-				System.IO.File.Copy(tempFilename, destinationPath, true);
-			}
-
-			// The temp copy is deleted whether or not it was unpacked further.
-			System.IO.File.Delete(tempFilename);
 		}
 		public void Unpack(string archiveFilename, string destinationDirectory)
 		{
