@@ -1,7 +1,7 @@
 /*
  * Stand-in for ExtractIconEx of Windows' shell32.dll, which Mono on Linux lacks.
- * Bricks.IconHandler calls it (001_Bricks/src/IconHandler.cs); Mono finds it as libShell32.so,
- * built by 001_Bricks/Bricks.csproj from this file, beside the assemblies that load Bricks.
+ * Bricks.IconHandler calls it (Bricks/src/IconHandler.cs); Mono finds it as libShell32.so,
+ * built by Bricks/Bricks.csproj from this file, beside the assemblies that load Bricks.
  * A file that libgdiplus opens as an image (an .ico among them) holds one icon; any other holds none.
  * Under Mono, Icon.FromHandle takes a handle as a libgdiplus bitmap, so each icon handed back is
  * such a bitmap, 32x32 for large and 16x16 for small.

@@ -1,7 +1,7 @@
 /*
  * Stand-in for two functions of Windows' kernel32.dll, which Mono on Linux lacks.
- * Bricks.Config.Ini2Xml calls them (001_Bricks/src/Config/kernel32.cs); 001_Bricks/Bricks.dll.config
- * maps kernel32.dll to the libkernel32.so that 001_Bricks/Bricks.csproj builds from this file.
+ * Bricks.Config.Ini2Xml calls them (Bricks/src/Config/kernel32.cs); Bricks/Bricks.dll.config
+ * maps kernel32.dll to the libkernel32.so that Bricks/Bricks.csproj builds from this file.
  * Each reads the INI file named by its last argument and fills the buffer with NUL-separated
  * strings and one more NUL; a list cut short by the buffer's size returns size - 2, as Windows does.
  */
