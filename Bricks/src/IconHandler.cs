@@ -39,9 +39,7 @@ namespace Bricks
 			else 
 				ExtractIconEx(Filename, Index, hDummy, null, 1); 
         
-			Icon icon = Icon.FromHandle(hDummy[0]); 
-        
-			return icon; 
+			return Icon.FromHandle(hDummy[0]); 
 		} 
 
 		// overloaded IconFromFile() to get default application icon for a given extension 

@@ -11,10 +11,9 @@ static void Main(string[] args)
 	// Only a single argument is accepted: it is the path of the file to convert.
 	if (args.Length == 1)
 	{
-		string f = args[0];
 		FormMain formMain = new FormMain();
 		// FileIn must be set before Run, because Init reads it when the form is activated.
-		formMain.FileIn = f;
+		formMain.FileIn = args[0];
 		Application.Run(formMain);
 	}
 	else

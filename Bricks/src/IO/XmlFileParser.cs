@@ -25,7 +25,7 @@ namespace Bricks.IO {
 			reader.XmlResolver = null;
 			try
 			{
-				return (object)serializer.Deserialize(reader);
+				return serializer.Deserialize(reader);
 			}
 			finally
 			{

@@ -15,7 +15,7 @@ namespace Bricks.Language
 			string  last               = SoundexEncode( textInUpper.Substring( 0,1 ) );
 			for( int i=1; i<textLength; i++ ) 
 			{
-				string  c  = SoundexEncode( textInUpper.Substring( i, 1 ) );;
+				string  c  = SoundexEncode( textInUpper.Substring( i, 1 ) );
 				if( !c.Equals( last ) 
 					&& !c.Equals( "A" ) && !c.Equals( "S" ) ) 
 				{

@@ -109,7 +109,7 @@ namespace Bricks.Math
 
 		public static long Factorial(long number)
 		{
-			long lFact=(long)1;
+			long lFact=1;
 			for(long i=number;i>=1;i--)
 				lFact=lFact*i;
 			return lFact;

@@ -47,7 +47,7 @@ namespace Bricks.Math
 			// get base divisor to scale value
 			// e.g. to scale back to 1 when you have 116
 			// you need a base divisor of 100 (2 zero's)
-			int baseDivisor=(int)System.Math.Pow(10, Convert.ToString(sCompounded).Length);
+			int baseDivisor=(int)System.Math.Pow(10, sCompounded.Length);
 			
 			// as above except based on the non repeating value
 			int baseGap=(int)System.Math.Pow(10, Convert.ToString(nonRepeating).Length);
@@ -59,8 +59,7 @@ namespace Bricks.Math
 			int numerator=Convert.ToInt32(sCompounded)-nonRepeating+wholeNumber;
 			int denominator=baseDivisor-baseGap;
 
-			string fraction=Convert.ToString(numerator) + "/" + Convert.ToString(denominator);
-			return fraction;
+			return Convert.ToString(numerator) + "/" + Convert.ToString(denominator);
 				
 		}
 
@@ -120,7 +119,7 @@ namespace Bricks.Math
 			for (int pos=N.Length-1;pos>=0;pos--)
 			{
 				currChar=N.ToCharArray(pos,1);
-				currPos=(long)currChar[0];
+				currPos=currChar[0];
 
 				// '0' - '9'
 				if (currPos>=48 && currPos<=57)
