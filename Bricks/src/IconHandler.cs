@@ -13,15 +13,15 @@ namespace Bricks
 		public static Icon[] IconsFromFile(string Filename, IconSize Size) 
 		{ 
 			int IconCount = ExtractIconEx(Filename, -1, null, null, 0); 
-			IntPtr[] hDummy = new IntPtr[IconCount]; 
+			IntPtr[] hIcons = new IntPtr[IconCount]; 
 			if (Size == Bricks.IconSize.Small) 
-				ExtractIconEx(Filename, 0, null, hDummy, IconCount); 
+				ExtractIconEx(Filename, 0, null, hIcons, IconCount); 
 			else 
-				ExtractIconEx(Filename, 0, hDummy, null, IconCount); 
+				ExtractIconEx(Filename, 0, hIcons, null, IconCount); 
         
 			Icon[] icons = new Icon[IconCount]; 
 			for (int i = 0; i < IconCount; ++ i ) 
-				icons[i] = Icon.FromHandle(hDummy[i]); 
+				icons[i] = Icon.FromHandle(hIcons[i]); 
         
 			return icons; 
 		} 
@@ -33,13 +33,13 @@ namespace Bricks
 			if (IconCount <= Index ) 
 				return null; 
         
-			IntPtr[] hDummy = new IntPtr[1]; 
+			IntPtr[] hIcons = new IntPtr[1]; 
 			if (Size==Bricks.IconSize.Small) 
-				ExtractIconEx(Filename, Index, null, hDummy, 1); 
+				ExtractIconEx(Filename, Index, null, hIcons, 1); 
 			else 
-				ExtractIconEx(Filename, Index, hDummy, null, 1); 
+				ExtractIconEx(Filename, Index, hIcons, null, 1); 
         
-			return Icon.FromHandle(hDummy[0]); 
+			return Icon.FromHandle(hIcons[0]); 
 		} 
 
 		// overloaded IconFromFile() to get default application icon for a given extension 

@@ -25,7 +25,7 @@ namespace Bricks.Config
 
 			int nCounterSections;
 
-			byte[] arrAry = new byte[1];
+			byte[] arrBuffer = new byte[1];
 
 			// compose the name of the XML file from the INI fileName in case not specified by the calling program
 			if (strXMLFileName.Length == 0)
@@ -42,15 +42,15 @@ namespace Bricks.Config
 			while (nLength != 0 && nLength >= nSize-2)
 			{
 				nSize = nSize * 2;
-				arrAry = new byte[nSize];
+				arrBuffer = new byte[nSize];
 
 				// get the name of the sections into the buffer
-				nLength = kernel32.GetPrivateProfileSectionNames(arrAry, nSize, strINIFileName);
+				nLength = kernel32.GetPrivateProfileSectionNames(arrBuffer, nSize, strINIFileName);
 
 				// the buffer is not wide enough to get all the characters in
 				// we will double the size and try again
 			}
-			strSections = Encoding.ASCII.GetString(arrAry);
+			strSections = Encoding.ASCII.GetString(arrBuffer);
 
 			// create or truncate XML file
 			StreamWriter objOut = File.CreateText(strXMLFileName);
@@ -75,16 +75,16 @@ namespace Bricks.Config
 				while (nLength != 0 && nLength >= nSize-2)
 				{
 					nSize = nSize * 2;
-					arrAry = new byte[nSize];
+					arrBuffer = new byte[nSize];
 				
-					nLength = kernel32.GetPrivateProfileSection(strSectionName, arrAry,nSize , strINIFileName);
+					nLength = kernel32.GetPrivateProfileSection(strSectionName, arrBuffer,nSize , strINIFileName);
 
 					// the buffer is not wide enough to get all the characters in
 					// we will double the size and try again
 				}		
 
 				// split values by ascii 0 char
-				string strValues = Encoding.ASCII.GetString(arrAry);
+				string strValues = Encoding.ASCII.GetString(arrBuffer);
 				
 				
 				// parse values into XML

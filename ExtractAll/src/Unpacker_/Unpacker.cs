@@ -58,38 +58,38 @@ namespace ExtractAll.Unpacker_
 		}
 		private void DecompressZIP(string archiveFilename, string destinationPath)
 		{
-			string path = "", filePath, buff, buff1 = "";
+			string path = "", folderPath, entryName, relativeName = "";
 
 			using (ZipInputStream zipInStr = new ZipInputStream(System.IO.File.OpenRead(archiveFilename)))
 			{
 				ZipEntry zipEntry = zipInStr.GetNextEntry();
 				while (zipEntry != null)
 				{
-					buff = zipEntry.Name;
+					entryName = zipEntry.Name;
 					// Drops a drive prefix such as "C:\" from the entry name, so "C:\a\b.txt" becomes
 					// "a\b.txt" and is placed under the destination.
-					if (buff.Length > 2 && buff.Substring(1, 1) == ":")
-						buff1 = buff.Substring(3);
+					if (entryName.Length > 2 && entryName.Substring(1, 1) == ":")
+						relativeName = entryName.Substring(3);
 					else
-						buff1 = buff;
-					path = Path.GetDirectoryName(buff1);
+						relativeName = entryName;
+					path = Path.GetDirectoryName(relativeName);
 
-					filePath = Path.Combine(destinationPath, path);
+					folderPath = Path.Combine(destinationPath, path);
 					// Entries whose folder resolves outside the destination, for example through "..",
 					// are skipped entirely.
-					if (!IsWithinDirectory(destinationPath, filePath))
+					if (!IsWithinDirectory(destinationPath, folderPath))
 					{
 						zipEntry = zipInStr.GetNextEntry();
 						continue;
 					}
-					Directory.CreateDirectory(filePath);
+					Directory.CreateDirectory(folderPath);
 					// Do not create an entry if the archive contains an empty directory.
-					string entryFileName = Path.GetFileName(buff1);
+					string entryFileName = Path.GetFileName(relativeName);
 					// Entries naming only a directory have an empty file name; their folder is created
 					// but no file is written.
 					if (entryFileName != "")
 					{
-						string entryPath = Path.Combine(filePath, entryFileName);
+						string entryPath = Path.Combine(folderPath, entryFileName);
 						// Overwrite or not?
 						if (IsWithinDirectory(destinationPath, entryPath) && OverwriteExisting(entryPath))
 						{
@@ -123,40 +123,40 @@ namespace ExtractAll.Unpacker_
 		}
 		private void DecompressTAR(string archiveFilename, string destinationPath)
 		{
-			string Path1;
-			string Destination;
-			string lpath = "", buff, buff1 = "";
+			string folderPath;
+			string entryPath;
+			string path = "", entryName, relativeName = "";
 
 			using (TarInputStream tarInStr = new TarInputStream(System.IO.File.OpenRead(archiveFilename)))
 			{
 				TarEntry tarEntry = tarInStr.GetNextEntry();
 				while (tarEntry != null)
 				{
-					buff = tarEntry.Name;
-					if (buff.Length > 2 && buff.Substring(1, 1) == ":")
-						buff1 = buff.Substring(3);
+					entryName = tarEntry.Name;
+					if (entryName.Length > 2 && entryName.Substring(1, 1) == ":")
+						relativeName = entryName.Substring(3);
 					else
-						buff1 = buff;
-					lpath = Path.GetDirectoryName(buff1);
+						relativeName = entryName;
+					path = Path.GetDirectoryName(relativeName);
 
-					Path1 = Path.Combine(destinationPath, lpath);
-					if (!IsWithinDirectory(destinationPath, Path1))
+					folderPath = Path.Combine(destinationPath, path);
+					if (!IsWithinDirectory(destinationPath, folderPath))
 					{
 						tarEntry = tarInStr.GetNextEntry();
 						continue;
 					}
-					Directory.CreateDirectory(Path1);
+					Directory.CreateDirectory(folderPath);
 					// Do not create an entry if the archive contains an empty directory.
-					string entryFileName = Path.GetFileName(buff1);
+					string entryFileName = Path.GetFileName(relativeName);
 					if (entryFileName != "")
 					{
-						Destination = Path.Combine(Path1, entryFileName);
+						entryPath = Path.Combine(folderPath, entryFileName);
 
 						// Overwrite or not?
-						if (IsWithinDirectory(destinationPath, Destination) && OverwriteExisting(Destination))
+						if (IsWithinDirectory(destinationPath, entryPath) && OverwriteExisting(entryPath))
 						{
 							// create file
-							using (FileStream tarFile = System.IO.File.Create(Destination))
+							using (FileStream tarFile = System.IO.File.Create(entryPath))
 							{
 								//copy				
 								int size = 2048;

@@ -70,15 +70,15 @@ namespace ExtractAll.Wizard_
 
 		private void DisplayStep()
 		{
-			//Get next step
-			WizardStep NextStep=(WizardStep)Steps[ActiveStep];
+			//Get the active step
+			WizardStep step=(WizardStep)Steps[ActiveStep];
 			
 			//Update title and desription labels
-			titleLabel.Text=NextStep.Title;
-			textLabel.Text=NextStep.Description;
+			titleLabel.Text=step.Title;
+			textLabel.Text=step.Description;
 			
 			//Update buttons according to the active step
-			switch(NextStep.Type)
+			switch(step.Type)
 			{
 					//If this step is the first step, disable the back button since
 					//there are no other steps to revert to
